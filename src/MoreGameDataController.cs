@@ -1,0 +1,79 @@
+using UnityEngine;
+using System.Collections;
+using UnityEngine.UI;
+using System.IO;
+
+public class MoreGameDataController : MonoBehaviour {
+	public GameObject MoreGamePanel;
+	public GameObject GamePrefab;
+    public GameObject parent;
+    public string DataPath;
+    bool isClicked;
+    public static MoreGameDataController instance;
+    Sprite imgSprite;
+
+
+    void Awake()
+    {
+        instance = this;
+    }
+    
+    // Use this for initialization
+	void Start ()
+	{
+        DataPath = Application.persistentDataPath + "/MoreGame/";
+        Directory.CreateDirectory(DataPath);
+    }
+    public void click()
+    {
+		MoreGamePanel.SetActive (true);
+		GoogleAnalytics.Client.SendScreenHit("MoreGame");
+    }
+    public void Close()
+    {
+        MoreGamePanel.SetActive(false);
+	}
+
+	public void DownloadData()
+	{
+		if (MoreGameApi.Instance.AppDetails.Count != 0 && parent.transform.childCount != MoreGameApi.Instance.AppDetails.Count) {
+			
+			for (int i = 0; i < MoreGameApi.Instance.AppDetails.Count; i++)
+			{
+                GameObject clone =	Instantiate(GamePrefab) as GameObject;
+                clone.transform.SetParent(parent.transform);
+                clone.transform.localScale = Vector3.one;
+                string[] PassingData = new string[4] { MoreGameApi.Instance.AppDetails[i].imageLink.ToString(), MoreGameApi.Instance.AppDetails[i].No.ToString(), MoreGameApi.Instance.AppDetails[i].Name.ToString(),MoreGameApi.Instance.AppDetails[i].PackageName.ToString() };
+                StartCoroutine("DownloadImage",PassingData);
+			}
+		}
+	}
+	IEnumerator DownloadImage(string[] link){
+        if (File.Exists(Path.Combine(DataPath, int.Parse(link[1]) + ".png")))
+        {
+            string filePath = Path.Combine(DataPath,link[1] + ".png");
+            byte[] bytesRead = File.ReadAllBytes(filePath);
+            Texture2D myTexture = new Texture2D(300, 300);
+            myTexture.LoadImage(bytesRead);
+            imgSprite = Sprite.Create(myTexture, new Rect(0, 0, 300, 300), new Vector2(150, 150));
+        }
+        else
+        {
+            WWW www = new WWW(link[0]);
+            yield return www;
+            Texture2D mTex = www.texture;
+            if (mTex != null)
+            {
+                imgSprite = Sprite.Create(mTex, new Rect(0, 0, 300, 300), new Vector2(150, 150));
+                byte[] bytes = mTex.EncodeToPNG();
+                var path = Path.Combine(DataPath, int.Parse(link[1]) + ".png");
+                File.WriteAllBytes(path, bytes);
+            }
+            www.Dispose();
+        }
+        parent.transform.GetChild(int.Parse(link[1])).GetChild(0).gameObject.GetComponent<Image>().sprite = imgSprite;
+        parent.transform.GetChild(int.Parse(link[1])).GetChild(1).gameObject.GetComponent<Text>().text = link[2].ToString();
+        parent.transform.GetChild(int.Parse(link[1])).gameObject.GetComponent<MoreGameButtonClick>().PackageName = link[3].ToString() + "~" + link[2].ToString();
+		
+	}
+}
