@@ -62,7 +62,7 @@ public class MoreGameDataController : MonoBehaviour {
             WWW www = new WWW(link[0]);
             yield return www;
             Texture2D mTex = www.texture;
-            if (mTex != null)
+            if (www.error == null)
             {
                 imgSprite = Sprite.Create(mTex, new Rect(0, 0, 300, 300), new Vector2(150, 150));
                 byte[] bytes = mTex.EncodeToPNG();

@@ -79,7 +79,7 @@ public class WWW {
 	}
 
 	public string text => System.Text.Encoding.UTF8.GetString(bytes);
-	public Texture2D texture => bytes == null ? null : new(0, 0) { data = bytes };
+	public Texture2D texture => new(0, 0) { data = bytes ?? [] };
 
 	public void Dispose() { }
 }

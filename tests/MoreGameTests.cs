@@ -8,14 +8,12 @@ public class MoreGameTests {
 
 	public MoreGameTests() => Application.persistentDataPath = Directory.CreateTempSubdirectory().FullName;
 
-	static Transform Entry(MoreGameDataController controller, int index) => controller.parent.transform.GetChild(index);
-
 	[Fact]
 	public void FirstStartOfTheDayFetchesAndShowsTheList()
 	{
 		var controller = Example.Start();
 		Assert.True(MoreGameApi.Instance.MoreGameButton.activeSelf);
-		Assert.Equal("com.example.skyjumper~Sky Jumper", Entry(controller, 1).gameObject.GetComponent<MoreGameButtonClick>().PackageName);
+		Assert.Equal("com.example.skyjumper~Sky Jumper", controller.parent.transform.GetChild(1).gameObject.GetComponent<MoreGameButtonClick>().PackageName);
 		Assert.True(File.Exists(controller.DataPath + "1.png"));
 	}
 
@@ -23,12 +21,13 @@ public class MoreGameTests {
 	public void LaterStartTheSameDayShowsTheSavedListAndKeptIcon()
 	{
 		PlayerPrefs.SetInt("Date", DateTime.Today.Day);
-		Prefs.SaveJson("MoreGameList", new List<Details> { new(0, "Saved", "com.example.saved", "") });
+		Prefs.SaveJson("MoreGameList", new List<Details> { new(0, "Saved", "com.example.saved", ""), new(1, "Lost", "", "") });
 		var icons = Directory.CreateDirectory(Application.persistentDataPath + "/MoreGame/").FullName;
 		File.WriteAllBytes(icons + "0.png", new byte[] { 7 });
-		var entry = Entry(Example.Start(), 0);
+		var entry = Example.Start().parent.transform.GetChild(0);
 		Assert.Equal("com.example.saved~Saved", entry.gameObject.GetComponent<MoreGameButtonClick>().PackageName);
 		Assert.Equal(new byte[] { 7 }, entry.GetChild(0).gameObject.GetComponent<Image>().sprite.texture.EncodeToPNG());
+		Assert.False(File.Exists(icons + "1.png"));
 	}
 
 	[Fact]
