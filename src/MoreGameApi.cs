@@ -72,9 +72,9 @@ public class MoreGameApi : MonoBehaviour {
 
     bool CheckDate()
     {
-        if (PlayerPrefs.GetInt("Date", System.DateTime.Today.Date.Day - 1) != System.DateTime.Today.Date.Day)
+        if (PlayerPrefs.GetInt("Date", System.DateTime.Today.Date.DayOfYear - 1) != System.DateTime.Today.Date.DayOfYear)
         {
-            PlayerPrefs.SetInt("Date", System.DateTime.Today.Date.Day);
+            PlayerPrefs.SetInt("Date", System.DateTime.Today.Date.DayOfYear);
             return true;
         }
         else

@@ -20,7 +20,7 @@ public class MoreGameTests {
 	[Fact]
 	public void LaterStartTheSameDayShowsTheSavedListAndKeptIcon()
 	{
-		PlayerPrefs.SetInt("Date", DateTime.Today.Day);
+		PlayerPrefs.SetInt("Date", DateTime.Today.DayOfYear);
 		Prefs.SaveJson("MoreGameList", new List<Details> { new(0, "Saved", "com.example.saved", ""), new(1, "Lost", "", "") });
 		var icons = Directory.CreateDirectory(Application.persistentDataPath + "/MoreGame/").FullName;
 		File.WriteAllBytes(icons + "0.png", new byte[] { 7 });
