@@ -43,7 +43,7 @@ public class MoreGameDataController : MonoBehaviour {
                 GameObject clone =	Instantiate(GamePrefab) as GameObject;
                 clone.transform.SetParent(parent.transform);
                 clone.transform.localScale = Vector3.one;
-                string[] PassingData = new string[4] { MoreGameApi.Instance.AppDetails[i].imageLink.ToString(), MoreGameApi.Instance.AppDetails[i].No.ToString(), MoreGameApi.Instance.AppDetails[i].Name.ToString(),MoreGameApi.Instance.AppDetails[i].PackageName.ToString() };
+                string[] PassingData = new string[4] { MoreGameApi.Instance.AppDetails[i].imageLink, MoreGameApi.Instance.AppDetails[i].No.ToString(), MoreGameApi.Instance.AppDetails[i].Name,MoreGameApi.Instance.AppDetails[i].PackageName };
                 StartCoroutine("DownloadImage",PassingData);
 			}
 		}
@@ -72,8 +72,8 @@ public class MoreGameDataController : MonoBehaviour {
             www.Dispose();
         }
         parent.transform.GetChild(int.Parse(link[1])).GetChild(0).gameObject.GetComponent<Image>().sprite = imgSprite;
-        parent.transform.GetChild(int.Parse(link[1])).GetChild(1).gameObject.GetComponent<Text>().text = link[2].ToString();
-        parent.transform.GetChild(int.Parse(link[1])).gameObject.GetComponent<MoreGameButtonClick>().PackageName = link[3].ToString() + "~" + link[2].ToString();
+        parent.transform.GetChild(int.Parse(link[1])).GetChild(1).gameObject.GetComponent<Text>().text = link[2];
+        parent.transform.GetChild(int.Parse(link[1])).gameObject.GetComponent<MoreGameButtonClick>().PackageName = link[3] + "~" + link[2];
 		
 	}
 }
