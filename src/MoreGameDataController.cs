@@ -48,10 +48,10 @@ public class MoreGameDataController : MonoBehaviour {
 			}
 		}
 	}
-	IEnumerator DownloadImage(string[] link){
-        if (File.Exists(Path.Combine(DataPath, int.Parse(link[1]) + ".png")))
+	IEnumerator DownloadImage(string[] game){
+        if (File.Exists(Path.Combine(DataPath, int.Parse(game[1]) + ".png")))
         {
-            string filePath = Path.Combine(DataPath,link[1] + ".png");
+            string filePath = Path.Combine(DataPath,game[1] + ".png");
             byte[] bytesRead = File.ReadAllBytes(filePath);
             Texture2D myTexture = new Texture2D(300, 300);
             myTexture.LoadImage(bytesRead);
@@ -59,21 +59,21 @@ public class MoreGameDataController : MonoBehaviour {
         }
         else
         {
-            WWW www = new WWW(link[0]);
+            WWW www = new WWW(game[0]);
             yield return www;
             Texture2D mTex = www.texture;
             if (www.error == null)
             {
                 imgSprite = Sprite.Create(mTex, new Rect(0, 0, 300, 300), new Vector2(150, 150));
                 byte[] bytes = mTex.EncodeToPNG();
-                var path = Path.Combine(DataPath, int.Parse(link[1]) + ".png");
+                var path = Path.Combine(DataPath, int.Parse(game[1]) + ".png");
                 File.WriteAllBytes(path, bytes);
             }
             www.Dispose();
         }
-        parent.transform.GetChild(int.Parse(link[1])).GetChild(0).gameObject.GetComponent<Image>().sprite = imgSprite;
-        parent.transform.GetChild(int.Parse(link[1])).GetChild(1).gameObject.GetComponent<Text>().text = link[2];
-        parent.transform.GetChild(int.Parse(link[1])).gameObject.GetComponent<MoreGameButtonClick>().PackageName = link[3] + "~" + link[2];
+        parent.transform.GetChild(int.Parse(game[1])).GetChild(0).gameObject.GetComponent<Image>().sprite = imgSprite;
+        parent.transform.GetChild(int.Parse(game[1])).GetChild(1).gameObject.GetComponent<Text>().text = game[2];
+        parent.transform.GetChild(int.Parse(game[1])).gameObject.GetComponent<MoreGameButtonClick>().PackageName = game[3] + "~" + game[2];
 		
 	}
 }
