@@ -49,7 +49,7 @@ public class MoreGameDataController : MonoBehaviour {
 		}
 	}
 	IEnumerator DownloadImage(string[] game){
-        if (File.Exists(Path.Combine(DataPath, int.Parse(game[1]) + ".png")))
+        if (File.Exists(Path.Combine(DataPath, game[1] + ".png")))
         {
             string filePath = Path.Combine(DataPath,game[1] + ".png");
             byte[] bytesRead = File.ReadAllBytes(filePath);
@@ -66,7 +66,7 @@ public class MoreGameDataController : MonoBehaviour {
             {
                 imgSprite = Sprite.Create(mTex, new Rect(0, 0, 300, 300), new Vector2(150, 150));
                 byte[] bytes = mTex.EncodeToPNG();
-                var path = Path.Combine(DataPath, int.Parse(game[1]) + ".png");
+                var path = Path.Combine(DataPath, game[1] + ".png");
                 File.WriteAllBytes(path, bytes);
             }
             www.Dispose();
