@@ -40,7 +40,7 @@ public class MoreGameDataController : MonoBehaviour {
 			
 			for (int i = 0; i < MoreGameApi.Instance.AppDetails.Count; i++)
 			{
-                GameObject clone =	Instantiate(GamePrefab) as GameObject;
+                GameObject clone =	Instantiate(GamePrefab);
                 clone.transform.SetParent(parent.transform);
                 clone.transform.localScale = Vector3.one;
                 string[] PassingData = new string[4] { MoreGameApi.Instance.AppDetails[i].imageLink, MoreGameApi.Instance.AppDetails[i].No.ToString(), MoreGameApi.Instance.AppDetails[i].Name,MoreGameApi.Instance.AppDetails[i].PackageName };

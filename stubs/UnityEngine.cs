@@ -4,9 +4,9 @@ using System.Reflection;
 namespace UnityEngine;
 
 public class Object {
-	public static Object Instantiate(Object original)
+	public static T Instantiate<T>(T original) where T : Object
 	{
-		var prefab = (GameObject)original;
+		var prefab = original as GameObject;
 		var copy = new GameObject();
 		foreach (var component in prefab.components)
 		{
@@ -15,8 +15,8 @@ public class Object {
 			copy.components.Add(clone);
 		}
 		foreach (var child in prefab.transform.children)
-			((GameObject)Instantiate(child.gameObject)).transform.SetParent(copy.transform);
-		return copy;
+			Instantiate(child.gameObject).transform.SetParent(copy.transform);
+		return (T)(Object)copy;
 	}
 }
 
