@@ -6,7 +6,7 @@ namespace UnityEngine;
 public class Object {
 	public static T Instantiate<T>(T original) where T : Object
 	{
-		var prefab = original as GameObject;
+		var prefab = (GameObject)(Object)original;
 		var copy = new GameObject();
 		foreach (var component in prefab.components)
 		{
